@@ -246,9 +246,9 @@ public class MainMenu : MonoBehaviour
             }
             else
             {
-                // Holding Left Shift and S on any menu screen opens the server browser, which has
-                // no visible button.
-                if (Input.GetKey (KeyCode.S) && Input.GetKey (KeyCode.LeftShift)) 
+                // Holding Left Shift and S on any menu screen without a text field opens the server
+                // browser, which has no visible button.
+                if (Input.GetKey (KeyCode.S) && Input.GetKey (KeyCode.LeftShift) && listid != 6 && listid != 8) 
 				{
 					listid = 4;
 				}
@@ -600,11 +600,11 @@ public class MainMenu : MonoBehaviour
                             {
                                 foreach (var address in d.ip)
                                 {
-                                    if (address == ip)
+                                    if (address == ip && !fixoo)
                                     {
                                         fixoo = true;
-                                        // Connects to every listed host that has the address, not
-                                        // only the first.
+                                        // Connects to the first listed host that has the address
+                                        // only.
                                         Network.Connect(d);
                                     }
                                 }
@@ -713,18 +713,17 @@ public class MainMenu : MonoBehaviour
                                 try
                                 {
                                     // An empty or non-numeric seed, or one outside int range,
-                                    // throws and sets error 3, but the world still loads with no
-                                    // saved seed.
+                                    // throws and sets error 3, and the world is not loaded.
                                     var s = int.Parse(newworldseed);
                                     FileManager.SaveSeed(s, newworldname);
+
+                                    FileManager.currentworldname = newworldname;
+                                    listid = -1;
                                 }
                                 catch
                                 {
                                     error = 3; //Error while parsing the seed :c
                                 }
-
-                                FileManager.currentworldname = newworldname;
-                                listid = -1;
                             }
                         }
                         else

@@ -205,12 +205,16 @@ public class MainMenuTests : IDisposable
         Open();
         Click("Einzelspieler");
         Click("Welt erstellen");
+        Input.held.UnionWith(new[] { KeyCode.LeftShift, KeyCode.S });
+        Frames(1);
         Set(Find("Weltname") + 1, "Ohne");
         Set(Find("Weltseed") + 1, "abc");
         Click("Welt erstellen");
-        Assert.True(Directory.Exists(WorldPath("Ohne")));
-        Assert.False(FileManager.HasSeedFile("Ohne"));
-        Assert.Equal(("game", "Ohne"), (Application.loadedLevelName, FileManager.currentworldname));
+        Assert.True(Find("Der Seed darf nur aus Zahlen bestehen!") >= 0);
+        Assert.Null(Application.loadedLevelName);
+        Set(Find("Weltseed") + 1, "5");
+        Click("Welt erstellen");
+        Assert.Equal("5", File.ReadAllText(Path.Combine(WorldPath("Ohne"), "seed.txt")));
     }
 
     [Fact]
@@ -261,6 +265,8 @@ public class MainMenuTests : IDisposable
         Input.held.UnionWith(new[] { KeyCode.LeftShift, KeyCode.S });
         Frames(1);
         Click("Direkt verbinden");
+        Input.held.UnionWith(new[] { KeyCode.LeftShift, KeyCode.S });
+        Frames(1);
         Set(Find("Connect") - 1, "192.0.2.9:25565");
         Click("Connect");
         Assert.False(Network.isClient);
