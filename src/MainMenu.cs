@@ -588,7 +588,7 @@ public class MainMenu : MonoBehaviour
                                 ip = Network.player.ipAddress;
                             }
 
-                            var fixoo = false;
+                            var serverFound = false;
 
                             // The poll straight after the request only sees hosts from earlier
                             // answers, so this only matches servers that are already listed.
@@ -600,9 +600,9 @@ public class MainMenu : MonoBehaviour
                             {
                                 foreach (var address in d.ip)
                                 {
-                                    if (address == ip && !fixoo)
+                                    if (address == ip && !serverFound)
                                     {
-                                        fixoo = true;
+                                        serverFound = true;
                                         // Connects to the first listed host that has the address
                                         // only.
                                         Network.Connect(d);
@@ -610,7 +610,7 @@ public class MainMenu : MonoBehaviour
                                 }
                             }
 
-                            if (fixoo)
+                            if (serverFound)
                             {
                                 print("Founded Server!");
                             }
