@@ -97,9 +97,8 @@ public class MainMenu : MonoBehaviour
             FileManager.CreateMapFolder();
 
             var di = new DirectoryInfo(FileManager.appdatapath + "/Worlds");
-            var diar1 = di.GetDirectories();
 
-            foreach (var d in diar1)
+            foreach (var d in di.GetDirectories())
             {
                 //if valid save
                 if (FileManager.HasSeedFile(d.Name))
@@ -395,9 +394,7 @@ public class MainMenu : MonoBehaviour
 
                     if (showRes)
                     {
-                        var r = Screen.resolutions;
-
-                        foreach (var t in r)
+                        foreach (var t in Screen.resolutions)
                         {
                             if (GUILayout.Button(t.width + "x" + t.height, buttonstyle))
                             {
@@ -421,9 +418,7 @@ public class MainMenu : MonoBehaviour
                     if (oldValue != soundValue)
                     {
                         //Update Sound
-                        var scs = FindObjectsOfType<SoundController>();
-
-                        foreach (var sc in scs)
+                        foreach (var sc in FindObjectsOfType<SoundController>())
                         {
                             sc.UpdateSound(soundValue);
                         }
@@ -552,8 +547,7 @@ public class MainMenu : MonoBehaviour
                     GUILayout.BeginArea(new Rect(0, Screen.height / 15, Screen.width, Screen.height - Screen.height / 15));
                     if (listid == 4)
                     {
-                        var data = MasterServer.PollHostList();
-                        foreach (var element in data)
+                        foreach (var element in MasterServer.PollHostList())
                         {
                             GUILayout.BeginHorizontal(GUILayout.Width(Screen.width));
                             // Both counts shown minus one, e.g. 3 connected of limit 9 reads [2 /
@@ -594,9 +588,7 @@ public class MainMenu : MonoBehaviour
                             // answers, so this only matches servers that are already listed.
                             MasterServer.RequestHostList("GoB-Server");
 
-                            var ds = MasterServer.PollHostList();
-
-                            foreach (var d in ds)
+                            foreach (var d in MasterServer.PollHostList())
                             {
                                 foreach (var address in d.ip)
                                 {
@@ -714,8 +706,7 @@ public class MainMenu : MonoBehaviour
                                 {
                                     // An empty or non-numeric seed, or one outside int range,
                                     // throws and sets error 3, and the world is not loaded.
-                                    var s = int.Parse(newworldseed);
-                                    FileManager.SaveSeed(s, newworldname);
+                                    FileManager.SaveSeed(int.Parse(newworldseed), newworldname);
 
                                     FileManager.currentworldname = newworldname;
                                     listid = -1;
