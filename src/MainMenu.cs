@@ -440,7 +440,7 @@ public class MainMenu : MonoBehaviour
                         FileManager.SetOption("LOD", currentLOD + string.Empty);
                         FileManager.SetOption("sound", soundValue + string.Empty);
 
-                        scrollviewpos = new Vector2(0, 0);
+                        scrollviewpos = Vector2.zero;
                     }
 
                     GUILayout.EndScrollView();
@@ -460,7 +460,7 @@ public class MainMenu : MonoBehaviour
                             "Zurück", buttonstyle))
                     {
                         listid = 0;
-                        scrollviewpos = new Vector2(0, 0);
+                        scrollviewpos = Vector2.zero;
                     }
                 }
 
