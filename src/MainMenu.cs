@@ -394,15 +394,15 @@ public class MainMenu : MonoBehaviour
 
                     if (showRes)
                     {
-                        foreach (var t in Screen.resolutions)
+                        foreach (var resolution in Screen.resolutions)
                         {
-                            if (GUILayout.Button(t.width + "x" + t.height, buttonstyle))
+                            if (GUILayout.Button(resolution.width + "x" + resolution.height, buttonstyle))
                             {
                                 // Keeps the current fullscreen state and stores the size so Awake
                                 // restores it on the next start.
-                                Screen.SetResolution(t.width, t.height, Screen.fullScreen);
-                                FileManager.SetOption("width", t.width + string.Empty);
-                                FileManager.SetOption("height", t.height + string.Empty);
+                                Screen.SetResolution(resolution.width, resolution.height, Screen.fullScreen);
+                                FileManager.SetOption("width", resolution.width + string.Empty);
+                                FileManager.SetOption("height", resolution.height + string.Empty);
                             }
                         }
                     }
@@ -588,16 +588,16 @@ public class MainMenu : MonoBehaviour
                             // answers, so this only matches servers that are already listed.
                             MasterServer.RequestHostList("GoB-Server");
 
-                            foreach (var d in MasterServer.PollHostList())
+                            foreach (var host in MasterServer.PollHostList())
                             {
-                                foreach (var address in d.ip)
+                                foreach (var address in host.ip)
                                 {
                                     if (address == ip && !serverFound)
                                     {
                                         serverFound = true;
                                         // Connects to the first listed host that has the address
                                         // only.
-                                        Network.Connect(d);
+                                        Network.Connect(host);
                                     }
                                 }
                             }
